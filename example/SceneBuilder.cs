@@ -7,52 +7,56 @@ using UnityEngine.UI;
 /// </summary>
 public class SceneBuilder
 {
-    public GameObject player, blade, target, pickup, spinner, sign, box, intro;
+    public GameObject player, blade, target, pickup, crate, spinner, sign, box, intro;
 
     public static SceneBuilder Build()
     {
-        SceneBuilder t_scene = new SceneBuilder();
+        SceneBuilder t_scene = new();
         //player
-        t_scene.player = new GameObject("Player");
-        t_scene.player.transform.position = new Vector3(0, 1, 0);
-        t_scene.player.AddComponent<Rigidbody>();
-        t_scene.player.AddComponent<SphereCollider>();
-        GlideController t_glide = t_scene.player.AddComponent<GlideController>();
+        GameObject t_player = t_scene.player = new GameObject("Player");
+        t_player.transform.position = new Vector3(0, 1, 0);
+        t_player.AddComponent<Rigidbody>();
+        t_player.AddComponent<SphereCollider>();
+        GlideController t_glide = t_player.AddComponent<GlideController>();
         t_glide.walkSounds = new[] { new AudioClip("Step1", 0.2f), new AudioClip("Step2", 0.2f) };
         t_glide.soundVolume = 0.5f;
         t_scene.blade = new GameObject("Blade");
-        PaktBlader t_blader = t_scene.player.AddComponent<PaktBlader>();
+        PaktBlader t_blader = t_player.AddComponent<PaktBlader>();
         t_blader.blade = t_scene.blade;
         t_blader.damageRadius = 0.5f;
-        t_blader.paktAnimator = t_scene.player.AddComponent<Animator>();
-        t_blader.sliceParticles = t_scene.player.AddComponent<ParticleSystem>();
-        t_blader.trailTarget = t_scene.player.AddComponent<TrailRenderer>();
-        t_blader.soundSource = t_scene.player.AddComponent<AudioSource>();
+        t_blader.paktAnimator = t_player.AddComponent<Animator>();
+        t_blader.sliceParticles = t_player.AddComponent<ParticleSystem>();
+        t_blader.trailTarget = t_player.AddComponent<TrailRenderer>();
+        t_blader.soundSource = t_player.AddComponent<AudioSource>();
         t_blader.sawStart = new AudioClip("SawStart", 0.2f);
         t_blader.sawRun = new AudioClip("SawRun", 1);
         t_blader.sawSlice = new AudioClip("SawSlice", 1);
         t_blader.sawStop = new AudioClip("SawStop", 0.2f);
-        t_scene.player.AddComponent<PaktoSpawnoBacko>().respawnDepth = -10;
-        t_scene.player.AddComponent<PlayWalkSoundEvent>();
-        t_scene.player.AddComponent<PlaySoundEvent>().sounds = new[] { new AudioClip("Jump", 0.5f) };
+        t_player.AddComponent<PaktoSpawnoBacko>().respawnDepth = -10;
+        t_player.AddComponent<PlayWalkSoundEvent>();
+        t_player.AddComponent<PlaySoundEvent>().sounds = new[] { new AudioClip("Jump", 0.5f) };
         //world
         t_scene.target = new GameObject("Target");
         t_scene.target.transform.position = new Vector3(0, 1, 2);
         t_scene.target.AddComponent<SphereCollider>();
         t_scene.target.AddComponent<Damageable>();
-        t_scene.pickup = new GameObject("SawPickup");
-        t_scene.pickup.transform.position = new Vector3(1.6f, 1, 0);
-        SphereCollider t_trigger = t_scene.pickup.AddComponent<SphereCollider>();
+        GameObject t_pickup = t_scene.pickup = new GameObject("SawPickup");
+        t_pickup.transform.position = new Vector3(1.6f, 1, 0);
+        SphereCollider t_trigger = t_pickup.AddComponent<SphereCollider>();
         t_trigger.isTrigger = true;
         t_trigger.radius = 1;
-        SawPickup t_pickup = t_scene.pickup.AddComponent<SawPickup>();
-        t_pickup.obtainCanvas = Host.Prefab(new GameObject("ObtainCanvas"));
-        t_pickup.obtainEffect = Host.Prefab(new GameObject("ObtainEffect"));
-        t_pickup.getSound = new AudioClip("GetSaw", 1);
-        Saw t_saw = t_scene.pickup.AddComponent<Saw>();
-        t_saw.wobbleSpeed = 2;
-        t_saw.wobblePower = 10;
-        t_saw.spinSpeed = 3;
+        SawPickup t_saw = t_pickup.AddComponent<SawPickup>();
+        t_saw.obtainCanvas = Host.Prefab(new GameObject("ObtainCanvas"));
+        t_saw.obtainEffect = Host.Prefab(new GameObject("ObtainEffect"));
+        t_saw.getSound = new AudioClip("GetSaw", 1);
+        Saw t_wobble = t_pickup.AddComponent<Saw>();
+        t_wobble.wobbleSpeed = 2;
+        t_wobble.wobblePower = 10;
+        t_wobble.spinSpeed = 3;
+        t_scene.crate = new GameObject("Crate");
+        t_scene.crate.transform.position = t_pickup.transform.position;
+        t_scene.crate.AddComponent<Rigidbody>();
+        t_scene.crate.AddComponent<SphereCollider>();
         t_scene.spinner = new GameObject("Spinner");
         t_scene.spinner.AddComponent<RotateObject>().speed = new Vector3(0, 5, 0);
         t_scene.sign = new GameObject("Sign");
@@ -66,11 +70,11 @@ public class SceneBuilder
         t_shift.flash = t_teleport.AddComponent<Image>();
         t_shift.shiftSound = new AudioClip("Shift", 1);
         t_teleport.AddComponent<Animator>();
-        Host.Prefab(t_teleport, "Prefabs/Effect_Teleport");
+        Resources.assets["Prefabs/Effect_Teleport"] = Host.Prefab(t_teleport);
         GameObject t_transition = new GameObject("SceneTransition");
         t_transition.AddComponent<Transition>().flash = t_transition.AddComponent<Image>();
         t_transition.AddComponent<Animator>();
-        Host.Prefab(t_transition, "Prefabs/SceneTransition");
+        Resources.assets["Prefabs/SceneTransition"] = Host.Prefab(t_transition);
         t_scene.intro = Host.Prefab(new GameObject("Intro"));
         return t_scene;
     }

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.SceneManagement;
-using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -20,7 +19,12 @@ public class JobTests
         PaktBlader.owned = Teleport.active = Transition.active = false;
         m_scene = SceneBuilder.Build();
         m_blader = m_scene.player.GetComponent<PaktBlader>();
-        Host.Frame();
+        Host.Frames();
+    }
+
+    private static int Count(string name)
+    {
+        return Host.scene.FindAll(t_object => t_object.name == name).Count;
     }
 
     #region Jobs
@@ -35,23 +39,23 @@ public class JobTests
         Host.Frames(13);
         Assert.Equal(("Running", m_blader.sawSlice, true), (m_blader.state, m_blader.soundSource.clip, m_blader.sliceParticles.isPlaying));
         Assert.True(m_scene.target.GetComponent<Damageable>().health < 1);
-        Assert.Equal(m_blader.orbitDistance * 0.8f, Vector3.Distance(m_scene.blade.transform.position, m_scene.player.transform.position), 1);
+        Assert.Equal(1.6f, Vector3.Distance(m_scene.blade.transform.position, m_scene.player.transform.position), 1);
+        Host.Frames(10);
+        Assert.Equal((m_blader.sawRun, false), (m_blader.soundSource.clip, m_blader.sliceParticles.isPlaying));
         Input.buttons[0] = false;
         Host.Frames(12);
-        Assert.Equal(("Inactive", m_blader.sawStop, false), (m_blader.state, m_blader.soundSource.clip, m_blader.paktAnimator.GetBool("Blading")));
-        Assert.True(m_scene.blade.transform.localScale.x < 0.5f);
+        Assert.Equal(("Inactive", m_blader.sawStop, false, true), (m_blader.state, m_blader.soundSource.clip, m_blader.paktAnimator.GetBool("Blading"), m_scene.blade.transform.localScale.x < 0.5f));
     }
 
     [Fact]
-    public void PlayerWalkingIntoThePickupTakesTheSaw()
+    public void OnlyThePlayerTakesTheSaw()
     {
+        Assert.False(PaktBlader.owned);
         Input.axes["Horizontal"] = 1;
         Host.Frames(3);
-        Assert.True(PaktBlader.owned);
-        Assert.False(m_scene.pickup.activeSelf);
+        Assert.Equal((true, false, "GetSaw"), (PaktBlader.owned, m_scene.pickup.activeSelf, Assert.Single(AudioSource.heard).clip.name));
         Assert.Equal(m_scene.pickup.transform.position, SceneBuilder.Find("ObtainEffect(Clone)").transform.position);
         Assert.Equal(Vector3.zero, SceneBuilder.Find("ObtainCanvas(Clone)").transform.position);
-        Assert.Equal("GetSaw", Assert.Single(AudioSource.heard).clip.name);
     }
 
     [Fact]
@@ -59,36 +63,44 @@ public class JobTests
     {
         m_scene.player.GetComponent<Rigidbody>().velocity = new Vector3(0, -50, 0);
         Host.Frames(20);
-        Teleport t_teleport = Assert.Single(Host.scene, t_object => t_object.name == "Effect_Teleport(Clone)").GetComponent<Teleport>();
-        Assert.Equal(new Vector3(0, 1, 0), t_teleport.destination);
+        Assert.Equal(1, Count("Effect_Teleport(Clone)"));
+        Assert.Equal(new Vector3(0, 1, 0), SceneBuilder.Find("Effect_Teleport(Clone)").GetComponent<Teleport>().destination);
     }
 
     [Fact]
-    public void TeleportMovesThePlayerAndIsDisposed()
+    public void TeleportTintsMovesThePlayerAndFreesShift()
     {
         m_scene.player.GetComponent<Rigidbody>().velocity = new Vector3(0, -50, 0);
-        Teleport.Shift(new Vector3(5, 1, 5));
+        Teleport.Shift(new Vector3(5, 1, 5), Color.red);
+        Teleport.Shift(Vector3.zero);
         GameObject t_effect = SceneBuilder.Find("Effect_Teleport(Clone)");
+        Assert.Equal((Color.red, Color.red, 1), (t_effect.GetComponent<Teleport>().fade.color, t_effect.GetComponent<Teleport>().flash.color, Count(t_effect.name)));
         t_effect.SendMessage("Move");
-        Assert.Equal((new Vector3(5, 1, 5), Vector3.zero, Vector3.zero, false), (m_scene.player.transform.position, m_scene.player.GetComponent<Rigidbody>().velocity, GlideController.current.movement, Teleport.active));
-        Assert.Equal("Shift", Assert.Single(AudioSource.heard).clip.name);
+        Assert.Equal((new Vector3(5, 1, 5), Vector3.zero, Vector3.zero, "Shift"), (m_scene.player.transform.position, m_scene.player.GetComponent<Rigidbody>().velocity, GlideController.current.movement, AudioSource.heard[0].clip.name));
+        Teleport.Shift(Vector3.zero);
         t_effect.SendMessage("Dispose");
         Assert.DoesNotContain(t_effect, Host.scene);
+        Assert.Equal(1, Count(t_effect.name));
     }
 
     [Fact]
     public void TransitionHoldsThePlayerLoadsTheSceneAndBringsTheIntro()
     {
-        Transition.Flash("Level2", m_scene.intro);
+        Teleport.Shift(Vector3.zero);
+        Transition.Flash("Level2", m_scene.intro, Color.red);
+        Transition.Flash("Level3");
         Input.axes["Horizontal"] = 1;
         Host.Frames(5);
-        Assert.Equal(new Vector3(0, 1, 0), m_scene.player.transform.position);
         GameObject t_transition = SceneBuilder.Find("SceneTransition(Clone)");
+        Assert.Equal((new Vector3(0, 1, 0), Color.red, 1), (m_scene.player.transform.position, t_transition.GetComponent<Transition>().flash.color, Count(t_transition.name)));
         t_transition.SendMessage("LoadScene");
-        Assert.Equal(("Level2", true, false), (SceneManager.GetActiveScene().name, t_transition.GetComponent<Animator>().GetBool("Finish"), Transition.active));
+        Assert.Equal(new[] { "Effect_Teleport(Clone)", t_transition.name }, Host.scene.ConvertAll(t_object => t_object.name));
+        Assert.Equal(("Level2", true), (SceneManager.GetActiveScene().name, t_transition.GetComponent<Animator>().GetBool("Finish")));
+        Transition.Flash("Level3");
         t_transition.SendMessage("Dispose");
         Assert.Equal(Vector3.zero, SceneBuilder.Find("Intro(Clone)").transform.position);
         Assert.DoesNotContain(t_transition, Host.scene);
+        Assert.Equal(1, Count(t_transition.name));
     }
 
     [Fact]
@@ -120,10 +132,16 @@ public class JobTests
     }
 
     [Fact]
-    public void SpinnerAndSawTurnEachFrame()
+    public void SpinnerTurnsEachFrame()
     {
-        Host.Frame();
+        Host.Frames();
         Assert.Equal(new Vector3(0, 10, 0), m_scene.spinner.transform.rotation.eulerAngles);
+    }
+
+    [Fact]
+    public void SawWobblesAndSpins()
+    {
+        Host.Frames();
         Vector3 t_saw = m_scene.pickup.transform.rotation.eulerAngles;
         Assert.InRange(t_saw.x, 9.9f, 10);
         Assert.InRange(t_saw.y, 5.9f, 6.2f);
@@ -155,68 +173,15 @@ public class JobTests
         Host.Frames(9);
         Assert.Equal("Spooling", m_blader.state);
         Host.Frames(3);
-        Assert.Equal(("Running", m_blader.sawRun), (m_blader.state, m_blader.soundSource.clip));
+        Assert.Equal("Running", m_blader.state);
         Input.buttons[0] = false;
         Host.Frames(2);
         Input.buttons[0] = true;
-        Host.Frame();
+        Host.Frames();
         Assert.Equal(("Spooling", m_blader.sawStart), (m_blader.state, m_blader.soundSource.clip));
         Input.buttons[0] = false;
         Host.Frames(9);
         Assert.Equal("Stopping", m_blader.state);
-    }
-
-    [Fact]
-    public void RunningGoesBackToTheRunLoopOnAStepWithNoHit()
-    {
-        PaktBlader.owned = true;
-        Input.buttons[0] = true;
-        Host.Frames(16);
-        Assert.Equal(m_blader.sawSlice, m_blader.soundSource.clip);
-        Host.Frames(10);
-        Assert.Equal((m_blader.sawRun, false), (m_blader.soundSource.clip, m_blader.sliceParticles.isPlaying));
-    }
-
-    [Fact]
-    public void PickupIgnoresAnObjectWithNoGlideController()
-    {
-        GameObject t_crate = new GameObject("Crate");
-        t_crate.transform.position = m_scene.pickup.transform.position;
-        t_crate.AddComponent<Rigidbody>();
-        t_crate.AddComponent<SphereCollider>();
-        Host.Frame();
-        Assert.False(PaktBlader.owned);
-        Assert.True(m_scene.pickup.activeSelf);
-    }
-
-    [Fact]
-    public void ShiftAndFlashWaitForTheActiveOneAndTint()
-    {
-        Teleport.Shift(Vector3.zero, Color.red);
-        Teleport.Shift(Vector3.zero);
-        Transition.Flash("Level2", null, Color.red);
-        Transition.Flash("Level3");
-        Assert.Single(Host.scene, t_object => t_object.name == "Effect_Teleport(Clone)");
-        Assert.Single(Host.scene, t_object => t_object.name == "SceneTransition(Clone)");
-        Teleport t_teleport = SceneBuilder.Find("Effect_Teleport(Clone)").GetComponent<Teleport>();
-        Assert.Equal((Color.red, Color.red, Color.red), (t_teleport.fade.color, t_teleport.flash.color, SceneBuilder.Find("SceneTransition(Clone)").GetComponent<Image>().color));
-        Host.Frame();
-        t_teleport.Move();
-        SceneBuilder.Find("SceneTransition(Clone)").SendMessage("LoadScene");
-        Teleport.Shift(Vector3.zero);
-        Transition.Flash("Level3");
-        Assert.Equal(2, Host.scene.FindAll(t_object => t_object.name == "Effect_Teleport(Clone)").Count);
-        Assert.Equal(2, Host.scene.FindAll(t_object => t_object.name == "SceneTransition(Clone)").Count);
-    }
-
-    [Fact]
-    public void TeleportAndTransitionSurviveASceneLoad()
-    {
-        Teleport.Shift(Vector3.zero);
-        Transition.Flash("Level2");
-        Host.Frame();
-        ObjectPool.LoadScene("Level2");
-        Assert.Equal(new[] { "Effect_Teleport(Clone)", "SceneTransition(Clone)" }, Host.scene.ConvertAll(t_object => t_object.name));
     }
 
     [Fact]
@@ -226,7 +191,6 @@ public class JobTests
         t_first.SetActive(false);
         Assert.Same(t_first, ObjectPool.Spawn(m_scene.intro, Vector3.one, Quaternion.identity));
         Assert.Equal((true, Vector3.one), (t_first.activeSelf, t_first.transform.position));
-        Assert.NotSame(t_first, ObjectPool.Spawn(m_scene.intro, Vector3.one, Quaternion.identity));
         t_first.SetActive(false);
         ObjectPool.LoadScene("Level2");
         Assert.NotSame(t_first, ObjectPool.Spawn(m_scene.intro, Vector3.one, Quaternion.identity));

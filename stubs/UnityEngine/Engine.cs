@@ -15,7 +15,7 @@ namespace UnityEngine
     {
         //host
         public static bool[] buttons = new bool[3];
-        public static Dictionary<string, float> axes = new Dictionary<string, float>();
+        public static Dictionary<string, float> axes = new();
 
         public static bool GetMouseButton(int button) => buttons[button];
         public static float GetAxis(string axisName) => axes.GetValueOrDefault(axisName);
@@ -38,9 +38,6 @@ namespace UnityEngine
 
     public static class Physics
     {
-        /// <summary>
-        /// The colliders of active objects whose sphere meets this one.
-        /// </summary>
         public static Collider[] OverlapSphere(Vector3 position, float radius)
         {
             return Host.All<SphereCollider>().Where(t_collider => Vector3.Distance(t_collider.transform.position, position) <= t_collider.radius + radius).ToArray();
@@ -50,26 +47,29 @@ namespace UnityEngine
     public static class Resources
     {
         //host
-        public static Dictionary<string, Object> assets = new Dictionary<string, Object>();
+        public static Dictionary<string, Object> assets = new();
 
         public static T Load<T>(string path) where T : Object => assets.GetValueOrDefault(path) as T;
     }
 
-    /// <summary>
-    /// The host's part: the scene and its frames.
-    /// </summary>
     public static class Host
     {
-        public static List<GameObject> scene = new List<GameObject>();
-        internal static HashSet<GameObject> kept = new HashSet<GameObject>();
-        internal static HashSet<Component> started = new HashSet<Component>();
+        public static List<GameObject> scene = new();
+        internal static HashSet<GameObject> kept = new();
+        internal static HashSet<Component> started = new();
         internal static int frames;
-        private static HashSet<(Collider, Collider)> m_touching = new HashSet<(Collider, Collider)>();
+        private static HashSet<(Collider, Collider)> m_touching = new();
 
-        /// <summary>
-        /// Start where not yet sent, FixedUpdate, the physics step, then Update.
-        /// </summary>
-        public static void Frame()
+        // Each frame: Start where not yet sent, FixedUpdate, the physics step, then Update.
+        public static void Frames(int count = 1)
+        {
+            for(int i = 0; i < count; i++)
+            {
+                Frame();
+            }
+        }
+
+        private static void Frame()
         {
             Send("Start");
             Send("FixedUpdate");
@@ -77,7 +77,7 @@ namespace UnityEngine
             {
                 t_body.transform.position += t_body.velocity * Time.deltaTime;
             }
-            HashSet<(Collider, Collider)> t_touching = new HashSet<(Collider, Collider)>();
+            HashSet<(Collider, Collider)> t_touching = new();
             foreach(SphereCollider t_trigger in All<SphereCollider>().Where(t_collider => t_collider.isTrigger))
             {
                 foreach(Collider t_other in Physics.OverlapSphere(t_trigger.transform.position, t_trigger.radius))
@@ -93,30 +93,13 @@ namespace UnityEngine
             frames++;
         }
 
-        public static void Frames(int count)
-        {
-            for(int i = 0; i < count; i++)
-            {
-                Frame();
-            }
-        }
-
-        /// <summary>
-        /// Takes the object out of the scene as an asset, given a Resources path when there is one.
-        /// </summary>
-        public static GameObject Prefab(GameObject asset, string path = null)
+        // Takes the object out of the scene as an asset.
+        public static GameObject Prefab(GameObject asset)
         {
             scene.Remove(asset);
-            if(path != null)
-            {
-                Resources.assets[path] = asset;
-            }
             return asset;
         }
 
-        /// <summary>
-        /// Empties the scene, the input and the records of sounds and gizmos.
-        /// </summary>
         public static void Clear()
         {
             scene.Clear();
@@ -160,9 +143,6 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => m_active;
 
-        /// <summary>
-        /// Every object not kept with DontDestroyOnLoad leaves the scene.
-        /// </summary>
         public static void LoadScene(string sceneName)
         {
             Host.scene.RemoveAll(t_object => !Host.kept.Contains(t_object));

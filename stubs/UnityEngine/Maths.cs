@@ -1,4 +1,7 @@
 // A plain stand-in for the Unity engine: vectors, rotations, colours and random numbers.
+using System;
+using Rotation = System.Numerics.Quaternion;
+
 namespace UnityEngine
 {
     public struct Vector3
@@ -23,55 +26,47 @@ namespace UnityEngine
         public static float Distance(Vector3 a, Vector3 b)
         {
             Vector3 t_gap = a - b;
-            return System.MathF.Sqrt(t_gap.x * t_gap.x + t_gap.y * t_gap.y + t_gap.z * t_gap.z);
+            return MathF.Sqrt(t_gap.x * t_gap.x + t_gap.y * t_gap.y + t_gap.z * t_gap.z);
         }
 
         public override string ToString() => $"({x:F2}, {y:F2}, {z:F2})";
     }
 
-    /// <summary>
-    /// A rotation, held as a System.Numerics quaternion.
-    /// </summary>
     public struct Quaternion
     {
-        private System.Numerics.Quaternion m_value;
+        private Rotation m_value;
 
-        public static Quaternion identity => new Quaternion { m_value = System.Numerics.Quaternion.Identity };
+        public static Quaternion identity => new Quaternion { m_value = Rotation.Identity };
 
-        /// <summary>
-        /// Degrees, turning about z, then x, then y.
-        /// </summary>
+        // Degrees, turning about z, then x, then y.
         public static Quaternion Euler(float x, float y, float z)
         {
-            return new Quaternion { m_value = System.Numerics.Quaternion.CreateFromYawPitchRoll(y * c_radians, x * c_radians, z * c_radians) };
+            return new Quaternion { m_value = Rotation.CreateFromYawPitchRoll(y * m_radians, x * m_radians, z * m_radians) };
         }
 
         public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion { m_value = a.m_value * b.m_value };
 
-        /// <summary>
-        /// Degrees from 0 to 360, in the order that Euler takes them.
-        /// </summary>
         public Vector3 eulerAngles
         {
             get
             {
-                System.Numerics.Quaternion t_q = m_value;
-                float t_x = System.MathF.Asin(System.Math.Clamp(2 * (t_q.W * t_q.X - t_q.Y * t_q.Z), -1, 1));
-                float t_y = System.MathF.Atan2(2 * (t_q.W * t_q.Y + t_q.X * t_q.Z), 1 - 2 * (t_q.X * t_q.X + t_q.Y * t_q.Y));
-                float t_z = System.MathF.Atan2(2 * (t_q.W * t_q.Z + t_q.X * t_q.Y), 1 - 2 * (t_q.X * t_q.X + t_q.Z * t_q.Z));
+                Rotation t_q = m_value;
+                float t_x = MathF.Asin(Math.Clamp(2 * (t_q.W * t_q.X - t_q.Y * t_q.Z), -1, 1));
+                float t_y = MathF.Atan2(2 * (t_q.W * t_q.Y + t_q.X * t_q.Z), 1 - 2 * (t_q.X * t_q.X + t_q.Y * t_q.Y));
+                float t_z = MathF.Atan2(2 * (t_q.W * t_q.Z + t_q.X * t_q.Y), 1 - 2 * (t_q.X * t_q.X + t_q.Z * t_q.Z));
                 return new Vector3(Degrees(t_x), Degrees(t_y), Degrees(t_z));
             }
         }
 
-        private const float c_radians = System.MathF.PI / 180;
+        private const float m_radians = MathF.PI / 180;
 
-        private static float Degrees(float radians) => (radians / c_radians + 360) % 360;
+        private static float Degrees(float radians) => (radians / m_radians + 360) % 360;
     }
 
     public static class Mathf
     {
-        public static float Cos(float f) => System.MathF.Cos(f);
-        public static float Sin(float f) => System.MathF.Sin(f);
+        public static float Cos(float f) => MathF.Cos(f);
+        public static float Sin(float f) => MathF.Sin(f);
     }
 
     public struct Color
@@ -94,9 +89,6 @@ namespace UnityEngine
 
     public static class Random
     {
-        /// <summary>
-        /// The upper bound is excluded.
-        /// </summary>
         public static int Range(int minInclusive, int maxExclusive) => System.Random.Shared.Next(minInclusive, maxExclusive);
     }
 }

@@ -6,7 +6,7 @@ namespace UnityEngine
 {
     public class Animator : Component
     {
-        private Dictionary<string, bool> m_values = new Dictionary<string, bool>();
+        private Dictionary<string, bool> m_values = new();
 
         public void SetBool(string id, bool value) => m_values[id] = value;
         public void SetTrigger(string id) => m_values[id] = true;
@@ -41,19 +41,14 @@ namespace UnityEngine
 
     public class AudioSource : Component
     {
-        /// <summary>
-        /// The speakers: each sound started, with its volume.
-        /// </summary>
-        public static List<(AudioClip clip, float volume)> heard = new List<(AudioClip clip, float volume)>();
+        public static List<(AudioClip clip, float volume)> heard = new();
 
         public AudioClip clip;
         public bool loop;
         public float volume = 1;
         private float m_start = float.NaN;
 
-        /// <summary>
-        /// True while looping, or until the clip's length has passed since Play.
-        /// </summary>
+        // True while looping, or until the clip's length has passed since Play.
         public bool isPlaying => Time.time >= m_start && (loop || Time.time < m_start + clip.length);
 
         public void Play()
@@ -71,10 +66,8 @@ namespace UnityEngine
     public static class Gizmos
     {
         public static Color color = Color.white;
-        /// <summary>
-        /// Each shape drawn, with its colour, centre and size (a sphere's radius in each part).
-        /// </summary>
-        public static List<(string shape, Color color, Vector3 centre, Vector3 size)> drawn = new List<(string shape, Color color, Vector3 centre, Vector3 size)>();
+        // Each shape drawn, with its colour, centre and size (a sphere's radius in each part).
+        public static List<(string shape, Color color, Vector3 centre, Vector3 size)> drawn = new();
 
         public static void DrawWireSphere(Vector3 center, float radius) => drawn.Add(("sphere", color, center, Vector3.one * radius));
         public static void DrawWireCube(Vector3 center, Vector3 size) => drawn.Add(("cube", color, center, size));

@@ -10,10 +10,8 @@ namespace UnityEngine
     {
         public string name;
 
-        /// <summary>
-        /// Copies the object into the scene. Public fields are copied, and those that point at the
-        /// original or its components point at the copy's. Awake is sent to the copy.
-        /// </summary>
+        // Copies public fields, pointing those that point at the original or its components at the
+        // copy's, and sends Awake to the copy.
         public static GameObject Instantiate(GameObject original, Vector3 position, Quaternion rotation)
         {
             GameObject t_copy = new GameObject(original.name + "(Clone)");
@@ -62,8 +60,7 @@ namespace UnityEngine
     public class GameObject : Object
     {
         public readonly Transform transform;
-        internal List<Component> components = new List<Component>();
-        private bool m_active = true;
+        internal List<Component> components = new();
 
         public GameObject(string name)
         {
@@ -72,12 +69,9 @@ namespace UnityEngine
             Host.scene.Add(this);
         }
 
-        public bool activeSelf => m_active;
+        public bool activeSelf { get; private set; } = true;
 
-        public void SetActive(bool value)
-        {
-            m_active = value;
-        }
+        public void SetActive(bool value) => activeSelf = value;
 
         public T AddComponent<T>() where T : Component, new()
         {
@@ -91,9 +85,6 @@ namespace UnityEngine
             return components.OfType<T>().FirstOrDefault();
         }
 
-        /// <summary>
-        /// Calls the method on each behaviour of this object that has it, public or not.
-        /// </summary>
         public void SendMessage(string methodName, object value = null)
         {
             foreach(Component t_component in components.ToArray())
@@ -109,9 +100,7 @@ namespace UnityEngine
             return component;
         }
 
-        /// <summary>
-        /// Start is called only once for each behaviour.
-        /// </summary>
+        // Start is called only once for each behaviour.
         internal static void Call(Component component, string methodName, object value)
         {
             MethodInfo t_method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
@@ -144,9 +133,6 @@ namespace UnityEngine
         public Quaternion rotation = Quaternion.identity;
         public Vector3 localScale = Vector3.one;
 
-        /// <summary>
-        /// Turns by eulers degrees in local space.
-        /// </summary>
         public void Rotate(Vector3 eulers)
         {
             rotation *= Quaternion.Euler(eulers.x, eulers.y, eulers.z);
