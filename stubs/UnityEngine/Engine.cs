@@ -71,7 +71,13 @@ namespace UnityEngine
 
         private static void Frame()
         {
-            Send("Start");
+            foreach(MonoBehaviour t_behaviour in All<MonoBehaviour>())
+            {
+                if(started.Add(t_behaviour))
+                {
+                    GameObject.Call(t_behaviour, "Start", null);
+                }
+            }
             Send("FixedUpdate");
             foreach(Rigidbody t_body in All<Rigidbody>())
             {

@@ -100,11 +100,10 @@ namespace UnityEngine
             return component;
         }
 
-        // Start is called only once for each behaviour.
         internal static void Call(Component component, string methodName, object value)
         {
             MethodInfo t_method = component.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if(component is MonoBehaviour && t_method != null && (methodName != "Start" || Host.started.Add(component)))
+            if(component is MonoBehaviour && t_method != null)
             {
                 t_method.Invoke(component, BindingFlags.DoNotWrapExceptions, null, t_method.GetParameters().Length == 0 ? null : new[] { value }, null);
             }
