@@ -26,6 +26,6 @@ public class PaktoSpawnoBacko : MonoBehaviour
     void OnDrawGizmos()
     {
         Gizmos.color = Color.red;
-        Gizmos.DrawWireCube(transform.position + Vector3.up * respawnDepth, new Vector3(30, 0.4f, 30));
+        Gizmos.DrawWireCube(new Vector3(transform.position.x, respawnDepth, transform.position.z), new Vector3(30, 0.4f, 30));
     }
 }

@@ -156,7 +156,7 @@ public class JobTests
         Assert.Equal(new[]
         {
             ("sphere", Color.yellow, m_scene.blade.transform.position, Vector3.one * 0.5f),
-            ("cube", Color.red, new Vector3(0, -9, 0), new Vector3(30, 0.4f, 30)),
+            ("cube", Color.red, new Vector3(0, -10, 0), new Vector3(30, 0.4f, 30)),
             ("sphere", Color.green, m_scene.sign.transform.position, Vector3.one * 5)
         }, Gizmos.drawn);
     }
