@@ -9,37 +9,37 @@ SceneBuilder t_scene = SceneBuilder.Build();
 GameObject t_player = t_scene.player;
 Host.Frames();
 
-//J2 saw pickup
-WriteLine($"J2 a crate rests in the pickup: owned {PaktBlader.owned}, pickup active {t_scene.pickup.activeSelf}");
+//saw pickup
+WriteLine($"a crate rests in the pickup: owned {PaktBlader.owned}, pickup active {t_scene.pickup.activeSelf}");
 Input.axes["Horizontal"] = 1;
 Host.Frames(3);
 Input.axes["Horizontal"] = 0;
 Host.Frames(2);
-WriteLine($"J2 the player walks into it: owned {PaktBlader.owned}, pickup active {t_scene.pickup.activeSelf}, made {string.Join(", ", Host.scene.Select(t_object => t_object.name).Where(t_name => t_name.EndsWith(")")))}, heard {Heard()}");
+WriteLine($"the player walks into it: owned {PaktBlader.owned}, pickup active {t_scene.pickup.activeSelf}, made {string.Join(", ", Host.scene.Select(t_object => t_object.name).Where(t_name => t_name.EndsWith(")")))}, heard {Heard()}");
 
-//J1 orbiting blade
+//orbiting blade
 PaktBlader t_blader = t_player.GetComponent<PaktBlader>();
 foreach(int t_frames in new[] { 3, 9, 4, -1, -10 })
 {
     Input.buttons[0] = t_frames > 0;
     Host.Frames(System.Math.Abs(t_frames));
-    WriteLine($"J1 {(Input.buttons[0] ? "held" : "released")}: {t_blader.state}, blade scale {t_scene.blade.transform.localScale.x:F2}, orbit radius {Vector3.Distance(t_scene.blade.transform.position, t_player.transform.position):F2}, target health {t_scene.target.GetComponent<Damageable>().health:F1}, clip {t_blader.soundSource.clip.name}");
+    WriteLine($"{(Input.buttons[0] ? "held" : "released")}: {t_blader.state}, blade scale {t_scene.blade.transform.localScale.x:F2}, orbit radius {Vector3.Distance(t_scene.blade.transform.position, t_player.transform.position):F2}, target health {t_scene.target.GetComponent<Damageable>().health:F1}, clip {t_blader.soundSource.clip.name}");
 }
 
-//J3 fall respawn, J4 teleport
+//fall respawn, teleport
 t_player.GetComponent<Rigidbody>().velocity = new Vector3(0, -50, 0);
 Host.Frames(15);
 GameObject t_effect = SceneBuilder.Find("Effect_Teleport(Clone)");
 int t_effects = Host.scene.Count(t_object => t_object.name == t_effect.name);
 t_effect.SendMessage("Move");
 t_effect.SendMessage("Dispose");
-WriteLine($"J3 the player falls: effects made {t_effects}, after Move at {t_player.transform.position} with velocity {t_player.GetComponent<Rigidbody>().velocity}, heard {Heard()}");
+WriteLine($"the player falls: effects made {t_effects}, after Move at {t_player.transform.position} with velocity {t_player.GetComponent<Rigidbody>().velocity}, heard {Heard()}");
 Teleport.Shift(new Vector3(5, 1, 5), Color.red);
 t_effect = SceneBuilder.Find("Effect_Teleport(Clone)");
 t_effect.SendMessage("Move");
-WriteLine($"J4 Shift with a colour: fade red {t_effect.GetComponent<Teleport>().fade.color.Equals(Color.red)}, player at {t_player.transform.position}, heard {Heard()}");
+WriteLine($"Shift with a colour: fade red {t_effect.GetComponent<Teleport>().fade.color.Equals(Color.red)}, player at {t_player.transform.position}, heard {Heard()}");
 
-//J5 scene transition
+//scene transition
 System.Action[] t_flashes = { () => Transition.Flash("Level1"), () => Transition.Flash("Level2", t_scene.intro), () => Transition.Flash("Level3", t_scene.intro, Color.red) };
 foreach(System.Action t_flash in t_flashes)
 {
@@ -54,28 +54,28 @@ foreach(System.Action t_flash in t_flashes)
     t_scene = SceneBuilder.Build();
     t_player = t_scene.player;
     t_transition.SendMessage("Dispose");
-    WriteLine($"J5 Flash: {t_held}, loaded {SceneManager.GetActiveScene().name} keeping {t_kept}, intro came {SceneBuilder.Find("Intro(Clone)") != null}, flash red {t_transition.GetComponent<Transition>().flash.color.Equals(Color.red)}");
+    WriteLine($"Flash: {t_held}, loaded {SceneManager.GetActiveScene().name} keeping {t_kept}, intro came {SceneBuilder.Find("Intro(Clone)") != null}, flash red {t_transition.GetComponent<Transition>().flash.color.Equals(Color.red)}");
 }
 
-//J6 text box on distance
+//text box on distance
 foreach(int t_axis in new[] { 0, -1, 1 })
 {
     Input.axes["Horizontal"] = t_axis;
     Host.Frames(50);
-    WriteLine($"J6 sign, player at {t_player.transform.position}: box scale {t_scene.box.transform.localScale}");
+    WriteLine($"sign, player at {t_player.transform.position}: box scale {t_scene.box.transform.localScale}");
 }
 
-//J7 sound by index, J8 footstep sound
+//sound by index, footstep sound
 t_player.SendMessage("PlaySound", 0);
 t_player.SendMessage("StepSound");
-WriteLine($"J7 PlaySound(0), J8 StepSound: heard {Heard()}");
+WriteLine($"PlaySound(0), StepSound: heard {Heard()}");
 
-//J9 spinner, J10 wobbling saw
-WriteLine($"J9 spinner, J10 saw: rotations {t_scene.spinner.transform.rotation.eulerAngles} {t_scene.pickup.transform.rotation.eulerAngles}");
+//spinner, wobbling saw
+WriteLine($"spinner, saw: rotations {t_scene.spinner.transform.rotation.eulerAngles} {t_scene.pickup.transform.rotation.eulerAngles}");
 
-//J11 editor gizmos
+//editor gizmos
 Host.scene.ForEach(t_object => t_object.SendMessage("OnDrawGizmos"));
-WriteLine("J11 gizmos: " + string.Join(", ", Gizmos.drawn.Select(t_shape => $"{t_shape.shape} ({t_shape.color.r}, {t_shape.color.g}, {t_shape.color.b}) at {t_shape.centre} size {t_shape.size}")));
+WriteLine("gizmos: " + string.Join(", ", Gizmos.drawn.Select(t_shape => $"{t_shape.shape} ({t_shape.color.r}, {t_shape.color.g}, {t_shape.color.b}) at {t_shape.centre} size {t_shape.size}")));
 
 string Heard()
 {
