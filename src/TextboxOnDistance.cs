@@ -13,10 +13,10 @@ public class TextboxOnDistance : MonoBehaviour
     void Start()
     {
         // The closed and open sizes are built from the starting y scale.
-        m_originSize = textBox.transform.localScale.y;
+        m_originSize = textBox.localScale.y;
         // X is negated, so the box stays mirrored. A y of zero means closed.
         m_openTracer = new Vector3(-m_originSize, 0, m_originSize);
-        textBox.transform.localScale = new Vector3(-m_originSize, 0, m_originSize);
+        textBox.localScale = new Vector3(-m_originSize, 0, m_originSize);
     }
 
     void Update()
@@ -26,14 +26,14 @@ public class TextboxOnDistance : MonoBehaviour
         {
             // The tracer eases toward the open size by 0.3 of the remaining gap, and the scale
             // chases the tracer. This two-stage chase can overshoot, giving a springy open.
-            m_openTracer += (new Vector3(-m_originSize, m_originSize, m_originSize) - textBox.transform.localScale) * 0.3f;
-            textBox.transform.localScale += (m_openTracer - textBox.transform.localScale) * openSpeed;
+            m_openTracer += (new Vector3(-m_originSize, m_originSize, m_originSize) - textBox.localScale) * 0.3f;
+            textBox.localScale += (m_openTracer - textBox.localScale) * openSpeed;
         }
         else
         {
             // Resetting the tracer makes each reopen start from closed.
             m_openTracer = new Vector3(-m_originSize, 0, m_originSize);
-            textBox.transform.localScale += (new Vector3(-m_originSize, 0, m_originSize) - textBox.transform.localScale) * openSpeed;
+            textBox.localScale += (new Vector3(-m_originSize, 0, m_originSize) - textBox.localScale) * openSpeed;
         }
     }
 
