@@ -38,8 +38,8 @@ public class PaktBlader : MonoBehaviour
     public string state = "Inactive";
 
     //private variables
-    private float orbital;
-    private float orbitPos;
+    private float m_orbitRadius;
+    private float m_orbitAngle;
     private bool m_slicing;
     private Collider[] m_hit;
 
@@ -76,9 +76,9 @@ public class PaktBlader : MonoBehaviour
                 // goes from 0 to 0.1, then to 0.19. The rate depends on the fixed timestep, not on
                 // frame rate.
                 blade.transform.localScale += (Vector3.one - blade.transform.localScale) * unsheathSpeed;
-                orbital += (orbitDistance - orbital) * unsheathSpeed;
+                m_orbitRadius += (orbitDistance - m_orbitRadius) * unsheathSpeed;
                 // The angle is in radians. Inside FixedUpdate, deltaTime is the fixed step.
-                orbitPos += Time.deltaTime * orbitSpeed;
+                m_orbitAngle += Time.deltaTime * orbitSpeed;
                 trailTarget.widthMultiplier += (0.25f - trailTarget.widthMultiplier) * unsheathSpeed;
                 trailTarget.time += (0.5f - trailTarget.time) * unsheathSpeed;
                 m_hit = Physics.OverlapSphere(blade.transform.position, damageRadius);
@@ -117,8 +117,8 @@ public class PaktBlader : MonoBehaviour
                 case "Running":
                 paktAnimator.SetBool("Blading", true);
                 blade.transform.localScale += (Vector3.one - blade.transform.localScale) * unsheathSpeed;
-                orbital += (orbitDistance - orbital) * unsheathSpeed;
-                orbitPos += Time.deltaTime * orbitSpeed;
+                m_orbitRadius += (orbitDistance - m_orbitRadius) * unsheathSpeed;
+                m_orbitAngle += Time.deltaTime * orbitSpeed;
                 trailTarget.widthMultiplier += (0.25f - trailTarget.widthMultiplier) * unsheathSpeed;
                 trailTarget.time += (0.5f - trailTarget.time) * unsheathSpeed;
                 m_hit = Physics.OverlapSphere(blade.transform.position, damageRadius);
@@ -163,8 +163,8 @@ public class PaktBlader : MonoBehaviour
                 // This shrinks by a fraction of the current size, so it nears zero but never
                 // reaches it exactly.
                 blade.transform.localScale -= blade.transform.localScale * unsheathSpeed;
-                orbital -= orbital * unsheathSpeed;
-                orbitPos += Time.deltaTime * orbitSpeed;
+                m_orbitRadius -= m_orbitRadius * unsheathSpeed;
+                m_orbitAngle += Time.deltaTime * orbitSpeed;
                 trailTarget.widthMultiplier -= trailTarget.widthMultiplier * unsheathSpeed;
                 trailTarget.time += (0 - trailTarget.time) * unsheathSpeed;
                 // Stopping still deals damage while the blade retracts.
@@ -193,9 +193,9 @@ public class PaktBlader : MonoBehaviour
                 }
                 break;
             }
-            // The blade circles flat around this object at radius orbital. At orbital 2 and
-            // orbitPos 0, it sits 2 units along +x.
-            blade.transform.position = transform.position + new Vector3(Mathf.Cos(orbitPos) * orbital, 0, Mathf.Sin(orbitPos) * orbital);
+            // The blade circles flat around this object at radius m_orbitRadius. At radius 2 and
+            // angle 0, it sits 2 units along +x.
+            blade.transform.position = transform.position + new Vector3(Mathf.Cos(m_orbitAngle) * m_orbitRadius, 0, Mathf.Sin(m_orbitAngle) * m_orbitRadius);
             if(m_slicing && !sliceParticles.isPlaying)
             {
                 sliceParticles.Play();
