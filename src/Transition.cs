@@ -50,9 +50,9 @@ public class Transition : MonoBehaviour
     {
         if(!active)
         {
-            GameObject t_t = Instantiate(Resources.Load<GameObject>("Prefabs/SceneTransition"), Vector3.zero, Quaternion.identity);
-            t_t.GetComponent<Transition>().introObject = introObject;
-            t_t.GetComponent<Transition>().scene = scene;
+            GameObject t_new = Instantiate(Resources.Load<GameObject>("Prefabs/SceneTransition"), Vector3.zero, Quaternion.identity);
+            t_new.GetComponent<Transition>().introObject = introObject;
+            t_new.GetComponent<Transition>().scene = scene;
             active = true;
         }
     }
@@ -61,11 +61,11 @@ public class Transition : MonoBehaviour
     {
         if(!active)
         {
-            GameObject t_t = Instantiate(Resources.Load<GameObject>("Prefabs/SceneTransition"), Vector3.zero, Quaternion.identity);
-            t_t.GetComponent<Transition>().introObject = introObject;
-            t_t.GetComponent<Transition>().scene = scene;
+            GameObject t_new = Instantiate(Resources.Load<GameObject>("Prefabs/SceneTransition"), Vector3.zero, Quaternion.identity);
+            t_new.GetComponent<Transition>().introObject = introObject;
+            t_new.GetComponent<Transition>().scene = scene;
             // Only the flash image is tinted.
-            t_t.GetComponent<Transition>().flash.color = color;
+            t_new.GetComponent<Transition>().flash.color = color;
             active = true;
         }
     }
